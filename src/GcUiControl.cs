@@ -36,13 +36,16 @@ void Update () {
 	
 public void WeaponFire () {
 		// The handgun has priority; the assault rifle receives input only when no Deagle-tagged
-		// object is found.
+		// object is found, and the sniper rifle when neither is.
 		if (HandGun) {
 			HandGun.SendMessage ("FireButtonPressed");
 			// The Fire flag in PlayerPrefs keeps the button state where other scripts can read it.
 			PlayerPrefs.SetInt ("Fire", 1);
 		} else if (AssaultRifle) {
 			AssaultRifle.SendMessage ("FireButtonPressed");
+			PlayerPrefs.SetInt ("Fire", 1);
+		} else if (SniperRifle) {
+			SniperRifle.SendMessage ("FireButtonPressed");
 			PlayerPrefs.SetInt ("Fire", 1);
 		}
 		Debug.Log ("Game Object Name: " + name);
@@ -62,6 +65,8 @@ public void Zoom () {
 			HandGun.SendMessage ("AimButtonClicked");
 		} else if (AssaultRifle) {
 			AssaultRifle.SendMessage ("AimButtonClicked");
+		} else if (SniperRifle) {
+			SniperRifle.SendMessage ("AimButtonClicked");
 		}
 	}
 	
@@ -70,6 +75,8 @@ public void Reload () {
 			HandGun.SendMessage ("ReloadButtonClicked");
 		} else if (AssaultRifle) {
 			AssaultRifle.SendMessage ("ReloadButtonClicked");
+		} else if (SniperRifle) {
+			SniperRifle.SendMessage ("ReloadButtonClicked");
 		}
 	}
 	
@@ -83,6 +90,9 @@ public void NotFiring () {
 			PlayerPrefs.SetInt ("Fire", 0);
 		} else if (AssaultRifle) {
 			AssaultRifle.SendMessage ("FireButtonNotPressed");
+			PlayerPrefs.SetInt ("Fire", 0);
+		} else if (SniperRifle) {
+			SniperRifle.SendMessage ("FireButtonNotPressed");
 			PlayerPrefs.SetInt ("Fire", 0);
 		}
 	}
