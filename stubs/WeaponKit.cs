@@ -19,14 +19,13 @@ public class Weapon : MonoBehaviour {
 	void Update () { ammoGuiText.guiText.text = Convert.ToString (clip); }
 
 	// A handgun fires once a press, an automatic at every call; each round is counted in the
-	// level's shots fired and leaves as a bullet.
+	// level's shots fired and leaves as a bullet. The clip shows at the next Update.
 	void FireButtonPressed () {
 		if (clip < 1 || (triggerHeld && !automatic)) {
 			return;
 		}
 		triggerHeld = true;
 		clip--;
-		ammoGuiText.guiText.text = Convert.ToString (clip);
 		shotsGuiText.guiText.text = Convert.ToString (Convert.ToInt32 (shotsGuiText.guiText.text) + 1);
 		GameObject round = (GameObject)Instantiate (bullet);
 		round.transform.position = transform.position;

@@ -106,7 +106,7 @@ public class FightTests : Game {
 	}
 
 	static string Shots () {
-		return GameObject.FindGameObjectWithTag ("Player") ? Find<GCLevelComplete> ().GOShotsGuiText.guiText.text : "";
+		return Find<GCLevelComplete> ().GOShotsGuiText.guiText.text;
 	}
 
 	[Fact]
