@@ -110,8 +110,8 @@ public class EnemyAnimations : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Health starts at 100. A 100 hit kills at once and 50 takes two hits. RemoveUnit runs on
-	/// every hit that leaves health at or below zero.
+	/// Health starts at 100. A 100 hit kills at once and 50 takes two hits. RemoveUnit runs once,
+	/// on the hit that kills; later hits during the death wait count nothing.
 	/// </summary>
 	public void EnemyInjured(int damage){
 		EnemyHealth -= damage;
@@ -119,10 +119,11 @@ public class EnemyAnimations : MonoBehaviour {
 
 		if(EnemyHealth <= 0 ){
 	
-			EnemyAlive = false;
+			if(EnemyAlive){
+				SpawnerScript.RemoveUnit();
+			}
 			
-
-			SpawnerScript.RemoveUnit();
+			EnemyAlive = false;
 			
 			
 		}

@@ -44,9 +44,7 @@ public class EnemyInjury : MonoBehaviour {
 			EnemyAnimationsScript.PlayerInSight();
 			EnemyMovementScript.PlayerInSight();
 			
-			// FindGameObjectWithTag returns one object with this tag, which can differ from other
-			// when several are in flight.
-			Destroy(GameObject.FindGameObjectWithTag("BulletGrenadeLauncher"));
+			Destroy(other.gameObject);
 			
 			//for the blood sprite
 			BloodShotSprite.SetActive(true);
@@ -64,7 +62,7 @@ public class EnemyInjury : MonoBehaviour {
 			EnemyAnimationsScript.PlayerInSight();
 			EnemyMovementScript.PlayerInSight();
 			
-			Destroy(GameObject.FindGameObjectWithTag("BulletRpg"));
+			Destroy(other.gameObject);
 			
 			//for the blood sprite
 			BloodShotSprite.SetActive(true);
@@ -90,7 +88,7 @@ public class EnemyInjury : MonoBehaviour {
 				EnemyAnimationsScript.PlayerInSight();
 				EnemyMovementScript.PlayerInSight();
 				
-				Destroy(GameObject.FindGameObjectWithTag("BulletHandgun"));
+				Destroy(other.gameObject);
 				
 				//for the blood sprite
 				BloodShotSprite.SetActive(true);
@@ -104,7 +102,7 @@ public class EnemyInjury : MonoBehaviour {
 				EnemyAnimationsScript.PlayerInSight();
 				EnemyMovementScript.PlayerInSight();
 				
-				Destroy(GameObject.FindGameObjectWithTag("BulletRifle"));
+				Destroy(other.gameObject);
 				
 				//for the blood sprite
 				BloodShotSprite.SetActive(true);
@@ -118,7 +116,7 @@ public class EnemyInjury : MonoBehaviour {
 				EnemyAnimationsScript.PlayerInSight();
 				EnemyMovementScript.PlayerInSight();
 				
-				Destroy(GameObject.FindGameObjectWithTag("BulletGrenadeLauncher"));
+				Destroy(other.gameObject);
 				
 				//for the blood sprite
 				BloodShotSprite.SetActive(true);
@@ -133,7 +131,7 @@ public class EnemyInjury : MonoBehaviour {
 				EnemyAnimationsScript.PlayerInSight();
 				EnemyMovementScript.PlayerInSight();
 				
-				Destroy(GameObject.FindGameObjectWithTag("BulletRpg"));
+				Destroy(other.gameObject);
 				
 				//for the blood sprite
 				BloodShotSprite.SetActive(true);
@@ -147,7 +145,7 @@ public class EnemyInjury : MonoBehaviour {
 				EnemyAnimationsScript.PlayerInSight();
 				EnemyMovementScript.PlayerInSight();
 				
-				Destroy(GameObject.FindGameObjectWithTag("BulletSniper"));
+				Destroy(other.gameObject);
 				
 				//for the blood sprite
 				BloodShotSprite.SetActive(true);
@@ -169,7 +167,7 @@ public class EnemyInjury : MonoBehaviour {
 				EnemyAnimationsScript.PlayerInSight();
 				EnemyMovementScript.PlayerInSight();
 				
-				Destroy(GameObject.FindGameObjectWithTag("BulletHandgun"));
+				Destroy(other.gameObject);
 				
 				//for the blood sprite
 				BloodShotSprite.SetActive(true);
@@ -184,7 +182,7 @@ public class EnemyInjury : MonoBehaviour {
 				EnemyAnimationsScript.PlayerInSight();
 				EnemyMovementScript.PlayerInSight();
 				
-				Destroy(GameObject.FindGameObjectWithTag("BulletRifle"));
+				Destroy(other.gameObject);
 				
 				//for the blood sprite
 				BloodShotSprite.SetActive(true);
@@ -200,7 +198,7 @@ public class EnemyInjury : MonoBehaviour {
 				EnemyAnimationsScript.PlayerInSight();
 				EnemyMovementScript.PlayerInSight();
 				
-				Destroy(GameObject.FindGameObjectWithTag("BulletGrenadeLauncher"));
+				Destroy(other.gameObject);
 				
 				//for the blood sprite
 				BloodShotSprite.SetActive(true);
@@ -215,7 +213,7 @@ public class EnemyInjury : MonoBehaviour {
 				EnemyAnimationsScript.PlayerInSight();
 				EnemyMovementScript.PlayerInSight();
 				
-				Destroy(GameObject.FindGameObjectWithTag("BulletRpg"));
+				Destroy(other.gameObject);
 				
 				//for the blood sprite
 				BloodShotSprite.SetActive(true);
@@ -231,7 +229,7 @@ public class EnemyInjury : MonoBehaviour {
 				EnemyAnimationsScript.PlayerInSight();
 				EnemyMovementScript.PlayerInSight();
 				
-				Destroy(GameObject.FindGameObjectWithTag("BulletSniper"));
+				Destroy(other.gameObject);
 				
 				//for the blood sprite
 				BloodShotSprite.SetActive(true);

@@ -46,11 +46,13 @@ public abstract class Game {
 		return GameObject.FindGameObjectWithTag ("Player").GetComponent<CharacterController> ();
 	}
 
-	// The weapon in hand fires and the bullet passes through the spider's injury trigger.
+	// The weapon in hand fires and the bullet, the newest with that tag, passes through the
+	// spider's injury trigger.
 	protected static void Shoot (GameObject spider, string bulletTag) {
 		Find<GcUiControl> ().WeaponFire ();
 		Find<GcUiControl> ().NotFiring ();
-		Collider bullet = GameObject.FindGameObjectWithTag (bulletTag).GetComponent<Collider> ();
+		GameObject[] bullets = GameObject.FindGameObjectsWithTag (bulletTag);
+		Collider bullet = bullets [bullets.Length - 1].GetComponent<Collider> ();
 		Collider wound = spider.GetComponentInChildren<EnemyInjury> ().collider;
 		Engine.Touch (wound, bullet, true);
 		Engine.Touch (wound, bullet, false);
