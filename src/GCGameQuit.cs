@@ -15,9 +15,9 @@ public GameObject EasyTouchControls;
 	}
 	
 void Update () {
-		// GetKey is true on every frame the key is held, so the ad call and UI toggles repeat
-		// until release.
-		if (Input.GetKey (KeyCode.Escape)) {
+		// GetKeyDown is true only in the frame the key goes down, so the ad call and UI toggles
+		// run once a press.
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			
 			ShowInterstitialAds ();
 			QuitUI.gameObject.SetActive (true);

@@ -38,7 +38,7 @@ public GameObject ScrollBar;
 
 	void Start () {
 		if (GoogleAnalytics.instance){
-			GoogleAnalytics.instance.LogScreen ("Main Menu");
+			GoogleAnalytics.instance.LogScreen ("Level Select");
 		}
 	}
 

@@ -88,7 +88,7 @@ public Material SkyboxLevel2_Night;
 	}
 void Start () {
 		if (GoogleAnalytics.instance){
-			GoogleAnalytics.instance.LogScreen ("Main Menu");
+			GoogleAnalytics.instance.LogScreen ("Level " + PlayerPrefs.GetInt ("LevelNumber"));
 		}
 	}
 void Update() {

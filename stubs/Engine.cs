@@ -32,6 +32,7 @@ public static class Engine {
 
 	internal static readonly List<GameObject> Objects = new List<GameObject> ();
 	internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode> ();
+	internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode> ();
 	internal static Vector2? click;
 	internal static string pendingLevel;
 	static readonly List<Routine> routines = new List<Routine> ();
@@ -44,6 +45,7 @@ public static class Engine {
 		PlayerPrefs.values.Clear ();
 		Log.Clear ();
 		keys.Clear ();
+		keysDown.Clear ();
 		click = null;
 		pendingLevel = null;
 		Time.time = 0;
@@ -81,7 +83,9 @@ public static class Engine {
 
 	public static void Hold (KeyCode key, bool held) {
 		if (held) {
-			keys.Add (key);
+			if (keys.Add (key)) {
+				keysDown.Add (key);
+			}
 		} else {
 			keys.Remove (key);
 		}
@@ -119,6 +123,7 @@ public static class Engine {
 		}
 		Behaviours ("OnGUI");
 		click = null;
+		keysDown.Clear ();
 		foreach (KeyValuePair<Object, float> d in doomed.ToArray ()) {
 			if (Time.time >= d.Value) {
 				doomed.Remove (d);

@@ -321,6 +321,7 @@ public enum KeyCode {
 
 public static class Input {
 	public static bool GetKey (KeyCode key) { return Engine.keys.Contains (key); }
+	public static bool GetKeyDown (KeyCode key) { return Engine.keysDown.Contains (key); }
 }
 
 public static class Debug {

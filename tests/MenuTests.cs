@@ -27,7 +27,7 @@ public class MenuTests : Game {
 		Assert.Equal ("Day", PlayerPrefs.GetString ("LevelType"));
 		Assert.Equal (playing, Find<GCLevelSelect> ().audio.isPlaying);
 		Assert.Contains ("AdMob: hide", Engine.Log);
-		Assert.Contains ("GoogleAnalytics: screen Main Menu", Engine.Log);
+		Assert.Contains ("GoogleAnalytics: screen Level Select", Engine.Log);
 		Engine.Hold (KeyCode.Escape, true);
 		Engine.Frame ();
 		Assert.Equal ("MainMenu", Engine.Level);
