@@ -39,10 +39,8 @@ void Update () {
 		// death.
 		AllAudioSources = GameObject.FindObjectsOfType<AudioSource> ();
 		
-		int storeInt = 0;
 		// TryParse leaves the count at 0 when the text is not a number, rather than throwing.
-		int.TryParse (GOShotsGuiText.guiText.text, out storeInt);
-		BulletsFired = storeInt;
+		int.TryParse (GOShotsGuiText.guiText.text, out BulletsFired);
 		if (BulletsFired < 1) {
 			Accuracy = Score / 1;
 		}
