@@ -86,9 +86,8 @@ void Update () {
 		}
 	}
 	
-public void PlayerHeath (int playerHealth) {
-		// The argument is damage taken and is subtracted, not a new health value.
-		IntPlayerHealth -= playerHealth;
+public void PlayerHeath (int damage) {
+		IntPlayerHealth -= damage;
 		if (IntPlayerHealth > 0) {
 			// The ad is armed while the player is alive, so it shows only on the first hit that
 			// drops health to zero.

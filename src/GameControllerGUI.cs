@@ -34,8 +34,8 @@ private int PlayerHealthInt = 100;
 		GOAmmoLabel.GetComponent<UILabel>().text = (GOAmmoGuiText.guiText.text);
 	}
 	
-	public void PlayerHealth (int healthInt) {
-		PlayerHealthInt -= healthInt;
+	public void PlayerHealth (int damage) {
+		PlayerHealthInt -= damage;
 	}
 	
 public void EnemiesKilled (int intEnemyKilled) {
